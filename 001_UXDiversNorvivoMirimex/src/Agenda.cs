@@ -6,7 +6,6 @@ using System;
 using Microsoft.WindowsAzure.MobileServices;
 using Microsoft.WindowsAzure.MobileServices.Sync;
 
-using Acr.Notifications;
 using Plugin.Settings;
 
 using Plugin.Connectivity.Abstractions;

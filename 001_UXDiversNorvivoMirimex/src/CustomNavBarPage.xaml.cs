@@ -1,4 +1,3 @@
-using Acr.Notifications;
 using Xamarin;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

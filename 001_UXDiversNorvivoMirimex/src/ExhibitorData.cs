@@ -17,6 +17,7 @@ namespace UXDivers.Norvivo.Mirimex
         public string ExhibitorName { get; set; }
         public string StandNumber { get; set; }
         public string CompanyProfile { get; set; }
+        public bool IsVisited { get; set; }
         public string Extrachar1 { get; set; }
         public string Extrachar2 { get; set; }
         public string Extrachar3 { get; set; }

@@ -2,7 +2,6 @@ using Acr.UserDialogs;
 using Microsoft.WindowsAzure.MobileServices.SQLiteStore;
 using System;
 using System.Threading.Tasks;
-using UXDivers.Norvivo.Shared.ArticleViews.ViewModels;
 using Xamarin.Forms;
 
 namespace UXDivers.Norvivo.Mirimex
@@ -47,6 +46,7 @@ namespace UXDivers.Norvivo.Mirimex
             ListView lv = sender as ListView;
             try
             {
+                await RefreshItems(false, true);
             }
             catch (Exception ex)
             {

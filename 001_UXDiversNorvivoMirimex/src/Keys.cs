@@ -46,5 +46,9 @@ namespace UXDivers.Norvivo.Mirimex
         public readonly static string NotificationHubPath = "XChange";
         public readonly static string AndroidSenderID = "YOUR_SENDER_ID";//GCM_CALLBACK dashcode.google.com via azure
         #endregion
+
+        //Sync alerts
+        public readonly static string SyncErrorTitle = "Sync error";
+        public readonly static string OK = "OK";
 	}
 }

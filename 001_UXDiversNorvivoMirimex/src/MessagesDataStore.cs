@@ -10,7 +10,6 @@ using System.Threading.Tasks;
 using Microsoft.WindowsAzure.MobileServices;
 using Microsoft.WindowsAzure.MobileServices.Sync;
 
-using Acr.Notifications;
 using Plugin.Settings;
 
 using Newtonsoft.Json;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using UXDivers.Norvivo.Shared.ArticleViews.ViewModels;
 using Xamarin.Forms;
 
 

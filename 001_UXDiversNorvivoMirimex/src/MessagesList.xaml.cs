@@ -66,6 +66,24 @@ namespace UXDivers.Norvivo.Mirimex
 		{
 			var list = (ListView)sender;
 			Exception error = null;
+			try
+			{
+				await RefreshItems(false, true);
+			}
+			catch (Exception ex)
+			{
+				error = ex;
+			}
+			finally
+			{
+				await Task.Delay(500);
+				list.EndRefresh();
+			}
+
+			if (error != null)
+			{
+				await DisplayAlert(Keys.SyncErrorTitle, error.Message, Keys.OK);
+			}
 		}
 
 		public void animateIn(View uiElement) {

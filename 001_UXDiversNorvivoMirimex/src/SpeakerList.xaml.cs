@@ -43,6 +43,8 @@ namespace UXDivers.Norvivo.Mirimex
 
 		public void OnMore(object sender, EventArgs e)
 		{
+			MenuItem item = (MenuItem)sender;
+			DisplayAlert("More Context Action", item.CommandParameter + " more context action", "OK");
 		}
 
 		public void OnItemTapped(object sender, EventArgs e)
@@ -51,7 +53,7 @@ namespace UXDivers.Norvivo.Mirimex
 			// Reads SelectedItem rather than the tapped item from the event arguments; the detail
 			// page gets a one-item list.
 			var message = (Message)view.SelectedItem;
-			var page = new SpeakerDetail(new List<Message>() { message });
+			var page = new MessagesDetail(new List<Message>() { message });
 			Navigation.PushAsync(page);
 		}
 

@@ -16,6 +16,7 @@ namespace UXDivers.Norvivo.Mirimex
         public string LastName { get; set; }
         public string Designation { get; set; }
         public string Bio { get; set; }
+        public string Text { get; set; }
         public string Extrachar1 { get; set; }
         public string Extrachar2 { get; set; }
         public string Extrachar3 { get; set; }
