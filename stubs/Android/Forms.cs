@@ -221,6 +221,7 @@ namespace Xamarin.Forms.Platform.Android
         {
             if (page is NavigationPage navigation)
             {
+                navigation.IsPlatformEnabled = true;
                 if (!watched.TryGetValue(navigation, out _))
                 {
                     watched.Add(navigation, navigation);
@@ -239,6 +240,7 @@ namespace Xamarin.Forms.Platform.Android
                 return;
             if (element is VisualElement visual && !renderers.TryGetValue(visual, out _))
             {
+                visual.IsPlatformEnabled = true;
                 var renderer = Registrar.Registered.GetHandlerForObject<IVisualElementRenderer>(visual);
                 if (renderer != null)
                 {
