@@ -29,7 +29,11 @@ namespace Tests
             Directory.CreateDirectory(data);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", data);
             Console.SetOut(TextWriter.Synchronized(output));
-            AppDomain.CurrentDomain.ProcessExit += (sender, e) => Backend.Stop();
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) =>
+            {
+                Backend.Stop();
+                Directory.Delete(data, true);
+            };
         }
 
         public static string Text
@@ -128,7 +132,7 @@ namespace Tests
             return (CategoriesListWithIcons)Main.CurrentPage;
         }
 
-        public static ListView List(Page page) => page.LogicalChildren(). OfType<ListView>().First();
+        public static ListView List(Page page) => page.LogicalChildren().OfType<ListView>().First();
 
         public static void Tap(ListView list, int index)
         {

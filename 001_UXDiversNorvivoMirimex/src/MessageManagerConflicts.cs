@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.WindowsAzure.MobileServices;
 using Microsoft.WindowsAzure.MobileServices.Sync;
@@ -7,16 +8,13 @@ namespace UXDivers.Norvivo.Mirimex
 {
 	public partial class MessageManager
 	{
+		/// <summary>
+		/// As in SpeakerManager, every conflict keeps the server copy.
+		/// </summary>
 		private async Task ResolveConflictsAsync(ReadOnlyCollection<MobileServiceTableOperationError> syncErrors)
 		{
-			foreach (MobileServiceTableOperationError error in syncErrors)
-			{
-				if (error.PushStatus == MobileServicePushStatus.CancelledByOperation)
-					continue;
-
-				// The server copy always wins.
+			foreach (var error in syncErrors.Where(e => e.PushStatus != MobileServicePushStatus.CancelledByOperation))
 				await error.CancelAndDiscardItemAsync();
-			}
 		}
 	}
 }

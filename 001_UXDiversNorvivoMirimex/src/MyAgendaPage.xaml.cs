@@ -22,25 +22,8 @@ namespace UXDivers.Norvivo.Mirimex
 
 		public async void OnRefreshing(object sender, EventArgs e)
 		{
-			var list = (ListView)sender;
-			Exception error = null;
-			try
-			{
-				await RefreshItems(true);
-			}
-			catch (Exception ex)
-			{
-				error = ex;
-			}
-			finally
-			{
-				list.EndRefresh();
-			}
-
-			if (error != null)
-			{
-				await DisplayAlert(Keys.SyncErrorTitle, error.Message, Keys.OK);
-			}
+			await RefreshItems(true);
+			((ListView)sender).EndRefresh();
 		}
 	}
 }
