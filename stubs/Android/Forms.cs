@@ -158,11 +158,8 @@ namespace Xamarin.Forms.Platform.Android
 {
     public class FormsApplicationActivity : Activity
     {
-        Application application;
-
         public void LoadApplication(Application app)
         {
-            application = app;
             Application.Current = app;
             app.NavigationProxy.Inner = new ModalNavigation();
             app.PropertyChanged += (sender, e) =>
