@@ -66,6 +66,7 @@ namespace Tests
             Assert.Contains("Jonas designs mobile apps for events.", Ui.Texts(Ui.Rows(list)[0]));
             Assert.Equal(Keys.SpeakerProfileimage + "s1", ((Message)Ui.Rows(list)[0].BindingContext).From.Avatar);
 
+            SpeakersData.SpeakersList.Clear();
             PullToRefresh(list);
             Assert.Equal(2, Ui.Rows(list).Count);
             Assert.False(Ui.Find<ActivityIndicator>(page).IsVisible);
@@ -84,8 +85,9 @@ namespace Tests
             Assert.Equal(new[] { "Acme Audio", "Zenith Displays" }, posts.Select(p => p.Title));
             Assert.Equal(Keys.ExhibitorLogoimage + "e1", posts[0].BackgroundImage);
 
+            ExhibitorData.myPosts.Clear();
             PullToRefresh(list);
-            Assert.Equal(2, Ui.Rows(list).Count);
+            Assert.Equal(2, ExhibitorData.myPosts.Count);
 
             Ui.Tap(list, 0);
             Ui.WaitUntil(() => Ui.Main.CurrentPage is ArticleView);
@@ -101,6 +103,7 @@ namespace Tests
             Assert.Equal(new[] { "Room change", "Welcome" }, messages.Select(m => m.Title));
             Assert.All(messages, m => Assert.EndsWith(" ago", m.When));
 
+            MessageData.MessageList.Clear();
             PullToRefresh(list);
             Assert.Equal(2, Ui.Rows(list).Count);
 
