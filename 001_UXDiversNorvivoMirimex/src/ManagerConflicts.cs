@@ -6,12 +6,22 @@ using Microsoft.WindowsAzure.MobileServices.Sync;
 
 namespace UXDivers.Norvivo.Mirimex
 {
+	public partial class AgendaManager
+	{
+		private Task ResolveConflictsAsync(ReadOnlyCollection<MobileServiceTableOperationError> syncErrors) => SyncConflicts.KeepServerCopiesAsync(syncErrors);
+	}
+
 	public partial class MessageManager
+	{
+		private Task ResolveConflictsAsync(ReadOnlyCollection<MobileServiceTableOperationError> syncErrors) => SyncConflicts.KeepServerCopiesAsync(syncErrors);
+	}
+
+	static class SyncConflicts
 	{
 		/// <summary>
 		/// As in SpeakerManager, every conflict keeps the server copy.
 		/// </summary>
-		private async Task ResolveConflictsAsync(ReadOnlyCollection<MobileServiceTableOperationError> syncErrors)
+		public static async Task KeepServerCopiesAsync(ReadOnlyCollection<MobileServiceTableOperationError> syncErrors)
 		{
 			foreach (var error in syncErrors.Where(e => e.PushStatus != MobileServicePushStatus.CancelledByOperation))
 				await error.CancelAndDiscardItemAsync();
