@@ -43,13 +43,17 @@ namespace Tests
         }
 
         [Fact]
-        public void WrongPasswordAlertsAndStaysOnLogin()
+        public async Task WrongPasswordAlertsAndStaysOnLogin()
         {
             var login = SignIn("ana@example.com", "wrong");
 
             Ui.WaitUntil(() => Screen.Text.Contains("alert: Login: The e-mail or password is wrong."));
             Assert.Same(login, Ui.Main.CurrentPage);
             Assert.False(AccountService.Instance.ReadyToSignIn);
+
+            // cleo@example.com has no attendee link, as the account given to Login has none.
+            Assert.False(await AccountService.Instance.Login(new UXDivers.Norvivo.Mirimex.Delegate { Username = "ana@example.com", Password = "wrong" }));
+            Assert.Null(CrossSettings.Current.GetValueOrDefault<string>("profileName"));
         }
 
         [Fact]

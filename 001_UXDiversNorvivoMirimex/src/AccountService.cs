@@ -82,6 +82,8 @@ namespace UXDivers.Norvivo.Mirimex
                      
 
                     Delegate = await GetCurrentAccount(acc);
+                    if (Delegate == null)
+                        return false;
 
                     CrossSettings.Current.AddOrUpdateValue<string>("profileName", Delegate.FirstName + " " + Delegate.LastName);
                     CrossSettings.Current.AddOrUpdateValue<string>("DelegateID", Delegate.id);
@@ -118,6 +120,8 @@ namespace UXDivers.Norvivo.Mirimex
             {
 
                 Delegate = await GetCurrentAccount(account);
+                if (Delegate == null)
+                    return false;
 
                 var test = Akavache.BlobCache.Secure.SaveLogin(account.Username, account.Password, "default", DateTimeOffset.Now.AddDays(30));
                 await test;
@@ -183,7 +187,7 @@ namespace UXDivers.Norvivo.Mirimex
                 return res[0];
             }
 
-            else
+            else if (!string.IsNullOrEmpty(account.AttendeeLinkEm3))
             {
                 var test = await client.GetTable<Delegate>().Where(delegatePass => delegatePass.AttendeeLinkEm3 == account.AttendeeLinkEm3).ToListAsync();
                 
@@ -193,7 +197,7 @@ namespace UXDivers.Norvivo.Mirimex
                     }
             }
 
-            return new Delegate();
+            return null;
         }
 
     }

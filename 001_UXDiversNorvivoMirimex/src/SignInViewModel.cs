@@ -21,7 +21,7 @@ namespace UXDivers.Norvivo.Mirimex
 			bool signedIn = await AccountService.Instance.Login(new Delegate { Username = Username, Password = Password });
 			DialogService.HideLoading();
 
-			// A wrong password ends in a delegate with no id, which leaves ReadyToSignIn false.
+			// Login reports false when no delegate has this e-mail and password.
 			if (signedIn && AccountService.Instance.ReadyToSignIn)
 			{
 				App.ShowMenu();
