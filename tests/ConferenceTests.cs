@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Plugin.Settings;
 using UXDivers.Norvivo.Mirimex;
@@ -37,7 +38,7 @@ namespace Tests
             var keynote = (StackLayout)((ViewCell)rows[0]).View;
             var time = (Label)keynote.Children[0];
             Assert.True(time.IsVisible);
-            Assert.Equal(new DateTime(2026, 3, 10, 9, 0, 0, DateTimeKind.Utc).ToString("HH:mm"), time.Text);
+            Assert.Equal(new DateTime(2026, 3, 10, 9, 0, 0, DateTimeKind.Utc).ToLocalTime().ToString("HH:mm"), time.Text);
             Assert.Equal(Color.FromHex("#E8F5E9"), keynote.BackgroundColor);
             Assert.Equal(Color.FromHex("#1B5E20"), time.TextColor);
             var panel = (StackLayout)((ViewCell)rows[1]).View;
@@ -108,7 +109,34 @@ namespace Tests
             Assert.Equal(2, Ui.Rows(list).Count);
 
             Ui.Tap(list, 0);
-            Assert.Contains("The panel moves to Hall B.", Ui.Texts(Ui.Rows(Ui.List((MessagesDetail)Ui.Main.CurrentPage))[0]));
+            var detail = Ui.List((MessagesDetail)Ui.Main.CurrentPage);
+            Assert.Contains("The panel moves to Hall B.", Ui.Texts(Ui.Rows(detail)[0]));
+
+            Ui.Tap(detail, 0);
+            Ui.WaitUntil(() => Ui.Main.CurrentPage is MessagesList);
+        }
+
+        [Fact]
+        public void ListsAreEmptyWhenTheServerFails()
+        {
+            var empty = Directory.CreateTempSubdirectory().FullName;
+            Backend.Stop();
+            Backend.Start(empty);
+            try
+            {
+                foreach (var screen in new[] { "Guest Speakers", "Exhibitors", "Notifications" })
+                {
+                    var list = Ui.List(Ui.Open("Conference", screen));
+                    Ui.WaitUntil(() => list.ItemsSource != null);
+                    Assert.Empty(Ui.Rows(list));
+                }
+            }
+            finally
+            {
+                Backend.Stop();
+                Directory.Delete(empty);
+                Backend.Start();
+            }
         }
 
         [Fact]

@@ -48,13 +48,13 @@ namespace Tests
     }
 
     /// <summary>
-    /// stubs/backend served on port 80, as the README starts it.
+    /// stubs/backend served on port 80, as the README starts it, or a folder given in its place.
     /// </summary>
     static class Backend
     {
         static Process server;
 
-        public static void Start()
+        public static void Start(string folder = null)
         {
             if (server != null)
                 return;
@@ -63,7 +63,7 @@ namespace Tests
                 root = Path.GetDirectoryName(root.TrimEnd('/'));
             server = Process.Start(new ProcessStartInfo("python3", "-m http.server 80 --bind 127.0.0.1")
             {
-                WorkingDirectory = Path.Combine(root, "stubs", "backend"),
+                WorkingDirectory = folder ?? Path.Combine(root, "stubs", "backend"),
                 RedirectStandardError = true,
                 RedirectStandardOutput = true
             });

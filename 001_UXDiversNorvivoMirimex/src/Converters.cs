@@ -43,8 +43,8 @@ namespace UXDivers.Norvivo.Mirimex
 			if (value == null)
 				return string.Empty;
 			var dateTime = (DateTime)value;
-			// Shown in UTC as 24-hour time, so 14:05 local at UTC+2 shows as 12:05.
-			return dateTime.ToUniversalTime().ToString("HH:mm");
+			// Shown in local time as 24-hour time, so 12:05 UTC at UTC+2 shows as 14:05.
+			return dateTime.ToLocalTime().ToString("HH:mm");
 		}
 
 		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using Microsoft.WindowsAzure.MobileServices;
 using Newtonsoft.Json;
 using System.Threading.Tasks;
@@ -54,7 +55,8 @@ namespace UXDivers.Norvivo.Mirimex
 
             var manager = ExhibitorManager.DefaultManager;
 
-            var items = await manager.GetExhibitorsAsync(syncItems);
+            // A failed sync or query gives null, shown as an empty list.
+            var items = await manager.GetExhibitorsAsync(syncItems) ?? new ObservableCollection<Exhibitor>();
 
             foreach (var item in items)
             {
@@ -66,7 +68,7 @@ namespace UXDivers.Norvivo.Mirimex
 
             }
 
-            // Always true; failures surface as exceptions from the manager call.
+            // Always true; a failed sync or query leaves the list empty.
             return true;
         }
     }

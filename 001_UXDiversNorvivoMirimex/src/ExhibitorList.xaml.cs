@@ -30,16 +30,22 @@ namespace UXDivers.Norvivo.Mirimex
         public async Task loadData(bool syncitems)
         {
             DialogService.ShowLoading();
-            bool posts = await ExhibitorData.LoadExhibitor(syncitems);
-            // The indicator is hidden only when LoadExhibitor reports true. On false it keeps
-            // spinning.
-            if (posts == true)
+            try
             {
-                BusyIndicator.IsRunning = false;
-                BusyIndicator.IsVisible = false;
+                bool posts = await ExhibitorData.LoadExhibitor(syncitems);
+                // The indicator is hidden only when LoadExhibitor reports true. On false it keeps
+                // spinning.
+                if (posts == true)
+                {
+                    BusyIndicator.IsRunning = false;
+                    BusyIndicator.IsVisible = false;
+                }
             }
-            // This runs whatever the result is, but not if LoadExhibitor throws.
-            DialogService.HideLoading();
+            finally
+            {
+                // This runs whatever the result is, even if LoadExhibitor throws.
+                DialogService.HideLoading();
+            }
         }
         public async void OnRefreshing(object sender, EventArgs e)
         {

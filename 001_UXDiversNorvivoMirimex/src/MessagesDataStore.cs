@@ -75,8 +75,8 @@ namespace UXDivers.Norvivo.Mirimex
 			// Get the default DataManager instance
 			MessageManager myManager = MessageManager.DefaultManager;
 
-			// Get the list of MessageInbox.
-			foreach (MessageInbox item in await myManager.GetMessagesAsync(syncItems))
+			// Get the list of MessageInbox; a failed sync or query gives null, shown as an empty list.
+			foreach (MessageInbox item in await myManager.GetMessagesAsync(syncItems) ?? Enumerable.Empty<MessageInbox>())
 			{
 				// The reference time is read again for each message, so every relative date is
 				// measured against the moment it is formatted.

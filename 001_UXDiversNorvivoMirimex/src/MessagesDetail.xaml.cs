@@ -37,8 +37,8 @@ namespace UXDivers.Norvivo.Mirimex
             string from = (selectedItem as Message).From.Name;
             string messageID = (selectedItem as Message).MessageID;
 
-            // PopModalAsync requires that this page was shown modally.
-            Navigation.PopModalAsync();
+            // The lists push this page onto their navigation stack, so a tap goes back to the list.
+            Navigation.PopAsync();
         }
 
         public void OnRefreshing(object sender, EventArgs e)

@@ -38,14 +38,16 @@ namespace UXDivers.Norvivo.Mirimex
 			DialogService.ShowLoading();
 
 			// The busy indicator is hidden only when the load reports completion; the loading
-			// dialog is hidden either way.
-			bool isComplete = await MessageData.LoadData (syncitems);
-			if (isComplete) {
-				this.BusyIndicator.IsVisible = false;
-				this.BusyIndicator.IsRunning = false;
+			// dialog is hidden either way, even if the load throws.
+			try {
+				bool isComplete = await MessageData.LoadData (syncitems);
+				if (isComplete) {
+					this.BusyIndicator.IsVisible = false;
+					this.BusyIndicator.IsRunning = false;
+				}
+			} finally {
+				DialogService.HideLoading();
 			}
-
-			DialogService.HideLoading();
 		}
 
 

@@ -34,8 +34,7 @@ namespace UXDivers.Norvivo.Mirimex
 		{
 			if (await SpeakersData.LoadData(syncItems))
 			{
-				// LoadData only ever returns true, so a failed load throws instead and the
-				// indicator keeps spinning.
+				// LoadData only ever returns true; a failed sync or query leaves the list empty.
 				BusyIndicator.IsVisible = false;
 				BusyIndicator.IsRunning = false;
 			}

@@ -57,7 +57,8 @@ namespace UXDivers.Norvivo.Mirimex
 
             var manager = SpeakerManager.DefaultManager;
 
-            var items = await manager.GetSpeakersAsync(syncItems);
+            // A failed sync or query gives null, shown as an empty list.
+            var items = await manager.GetSpeakersAsync(syncItems) ?? new ObservableCollection<Speaker>();
 
             int counter = 0;
             foreach (var item in items)
