@@ -14,6 +14,7 @@ namespace UXDivers.Norvivo.Mirimex
 	{
 		MobileServiceClient client;
 		IMobileServiceSyncTable<Agenda> agendaTable;
+		Task initialization;
 
 		/// <summary>
 		/// Created once when the type is first used; with the private constructor, DefaultManager
@@ -32,7 +33,7 @@ namespace UXDivers.Norvivo.Mirimex
 
 			store.DefineTable<Agenda>();
 
-			client.SyncContext.InitializeAsync(store);
+			initialization = client.SyncContext.InitializeAsync(store);
 
 			//initializes sync table
 			this.agendaTable = client.GetSyncTable<Agenda>();
@@ -60,6 +61,8 @@ namespace UXDivers.Norvivo.Mirimex
 
 			try
 			{
+				// The store must be ready before the table is synced or read.
+				await initialization;
 
 				// Sync runs only when asked for and the connectivity check passes; otherwise items
 				// come from the local store alone.

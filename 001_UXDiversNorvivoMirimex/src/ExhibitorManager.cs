@@ -31,6 +31,9 @@ namespace UXDivers.Norvivo.Mirimex
 		// Sync Table
 		private IMobileServiceSyncTable<Exhibitor> exhibitorTable;
 
+		// Completes when the local store is ready
+		private Task initialization;
+
 		// Private constructor to ensure singleton
 		private ExhibitorManager()
 		{
@@ -43,7 +46,7 @@ namespace UXDivers.Norvivo.Mirimex
 
 			// Initializes the SyncContext using the default 
 			// IMobileServiceSyncHandler.
-			this.client.SyncContext.InitializeAsync(store);
+			initialization = this.client.SyncContext.InitializeAsync(store);
 
 			// Gets a reference to the sync table
 			exhibitorTable = client.GetSyncTable<Exhibitor>();
@@ -65,6 +68,8 @@ namespace UXDivers.Norvivo.Mirimex
 		public async Task<ObservableCollection<Exhibitor>> GetExhibitorsAsync(bool syncItems = false)
 		{
 			try {
+				await initialization;
+
 				// Sync runs only when asked and connected; otherwise the local copy is read as it
 				// stands.
 				if (syncItems && await ConnectivityService.IsConnected())

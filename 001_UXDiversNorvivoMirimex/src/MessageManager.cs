@@ -14,6 +14,7 @@ namespace UXDivers.Norvivo.Mirimex
 	{
 		MobileServiceClient client;
 		IMobileServiceSyncTable<MessageInbox> messageTable;
+		Task initialization;
 
 		/// <summary>
 		/// Created once when the type is first used; with the private constructor, DefaultManager
@@ -32,7 +33,7 @@ namespace UXDivers.Norvivo.Mirimex
 
 			store.DefineTable<MessageInbox>();
 
-			client.SyncContext.InitializeAsync(store);
+			initialization = client.SyncContext.InitializeAsync(store);
 
 			//initializes sync table
 			this.messageTable = client.GetSyncTable<MessageInbox>();
@@ -60,6 +61,8 @@ namespace UXDivers.Norvivo.Mirimex
 
 			try
 			{
+				// The store must be ready before the table is synced or read.
+				await initialization;
 
 				// Sync runs only when asked for and the connectivity check passes; otherwise the
 				// list comes from the local store alone.

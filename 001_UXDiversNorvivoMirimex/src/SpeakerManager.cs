@@ -18,13 +18,14 @@ namespace UXDivers.Norvivo.Mirimex
 
 		private MobileServiceClient client;
 		private IMobileServiceSyncTable<Speaker> speakerTable;
+		private Task initialization;
 
 		private SpeakerManager()
 		{
 			client = new MobileServiceClient(Keys.ApplicationURL);
 			var store = new MobileServiceSQLiteStore("localstore.db");
 			store.DefineTable<Speaker>();
-			client.SyncContext.InitializeAsync(store);
+			initialization = client.SyncContext.InitializeAsync(store);
 			this.speakerTable = client.GetSyncTable<Speaker>();
 		}
 
@@ -51,6 +52,9 @@ namespace UXDivers.Norvivo.Mirimex
 
 			try
 			{
+				// The store must be ready before the table is synced or read.
+				await initialization;
+
 				if (syncItems && await ConnectivityService.IsConnected())		
 				    await this.SyncAsync(); // sync items in local db to remote table
 
@@ -114,6 +118,14 @@ namespace UXDivers.Norvivo.Mirimex
 
 				if (error.PushStatus == MobileServicePushStatus.CancelledByOperation)
 				    continue;
+
+				// With no server copy, such as a row deleted on the server, there is nothing to
+				// compare, and the local operation is dropped as every conflict here is.
+				if (error.Result == null)
+				{
+					await error.CancelAndDiscardItemAsync();
+					continue;
+				}
 
 				Speaker serverItem = error.Result.ToObject<Speaker>();
 				Speaker localItem = error.Item.ToObject<Speaker>();

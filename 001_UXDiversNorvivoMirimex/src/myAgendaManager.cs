@@ -22,15 +22,15 @@ namespace UXDivers.Norvivo.Mirimex
 
 		private MobileServiceClient client;
 		private IMobileServiceSyncTable<myAgenda> myagendaTable;
+		private Task initialization;
 
 		private MyAgendaManager()
 		{
 			client = new MobileServiceClient(Keys.ApplicationURL);
 			var store = new MobileServiceSQLiteStore("localstore.db");
 			store.DefineTable<myAgenda>();
-			// The initialize task is not awaited, so table calls made straight away may run before
-			// the store is ready.
-			client.SyncContext.InitializeAsync(store);
+			// The initialize task is kept, and awaited before the table is used.
+			initialization = client.SyncContext.InitializeAsync(store);
 			this.myagendaTable = client.GetSyncTable<myAgenda>();
 		}
 
@@ -57,6 +57,8 @@ namespace UXDivers.Norvivo.Mirimex
 
 			try
 			{
+				await initialization;
+
 				// Syncing happens only when asked and the device is online; otherwise the query
 				// reads whatever the local store already holds.
 				if (syncItems && await ConnectivityService.IsConnected())		
@@ -129,6 +131,14 @@ namespace UXDivers.Norvivo.Mirimex
 				// Operations already cancelled need no resolution.
 				if (error.PushStatus == MobileServicePushStatus.CancelledByOperation)
 				    continue;
+
+				// With no server copy, such as a row deleted on the server, there is nothing to
+				// compare, and the local operation is dropped as every conflict here is.
+				if (error.Result == null)
+				{
+					await error.CancelAndDiscardItemAsync();
+					continue;
+				}
 
 				myAgenda serverItem = error.Result.ToObject<myAgenda>();
 				myAgenda localItem = error.Item.ToObject<myAgenda>();
