@@ -45,8 +45,13 @@ namespace Tests
             Assert.Equal("Visit stand B12", notification.ContentText);
             Assert.Equal("Visit stand B12", notification.ContentIntent.Intent.GetStringExtra("param"));
 
+            // A second beacon before the first notification is opened.
+            MessagingCenter.Send((App)Application.Current, "Beacon", "Talk in Hall A");
+            notification = manager.Shown[1];
+            Assert.Equal("Talk in Hall A", notification.ContentIntent.Intent.GetStringExtra("param"));
+
             Ui.Launch(notification.ContentIntent.Intent);
-            Assert.Contains("alert: X-change: Visit stand B12", Screen.Text);
+            Assert.Contains("alert: X-change: Talk in Hall A", Screen.Text);
         }
 
         static T Show<T>(View view) where T : class, IVisualElementRenderer

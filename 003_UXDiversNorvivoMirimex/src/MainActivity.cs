@@ -53,8 +53,7 @@ namespace UXDivers.Norvivo.Mirimex
             Window.AddFlags(WindowManagerFlags.Fullscreen);
             Window.ClearFlags(WindowManagerFlags.ForceNotFullscreen);
 
-			// The handler captures this activity; it stays subscribed after the activity is gone,
-			// since nothing here unsubscribes.
+			// The handler captures this activity; OnDestroy unsubscribes it.
 			Xamarin.Forms.MessagingCenter.Subscribe<App, string>(this, 
 				"Beacon", (sender,arg) => 
 			{
@@ -71,9 +70,10 @@ namespace UXDivers.Norvivo.Mirimex
 				stackBuilder.AddParentStack(Java.Lang.Class.FromType(typeof(MainActivity)));
 				stackBuilder.AddNextIntent(notIntent);
 
-				// OneShot with request code 0 means the pending intent can be used only once.
+				// OneShot with request code 0 means the pending intent can be used only once;
+				// UpdateCurrent puts this message in a pending intent that is still live.
 				PendingIntent pendingNotIntent = 
-					stackBuilder.GetPendingIntent(0,PendingIntentFlags.OneShot);
+					stackBuilder.GetPendingIntent(0,PendingIntentFlags.OneShot | PendingIntentFlags.UpdateCurrent);
 				var notification = new Notification
 					.Builder(this)
 					.SetSmallIcon(17301646)
@@ -98,6 +98,12 @@ namespace UXDivers.Norvivo.Mirimex
             } 
 		}
 			
+		protected override void OnDestroy ()
+		{
+			Xamarin.Forms.MessagingCenter.Unsubscribe<App, string>(this, "Beacon");
+			base.OnDestroy ();
+		}
+
 		private void SetupThirdPartyLibraries()
 		{
 			//Initialize Xamarin Insights

@@ -46,6 +46,10 @@ namespace Android.App
         protected virtual void OnCreate(Bundle savedInstanceState)
         {
         }
+
+        protected virtual void OnDestroy()
+        {
+        }
     }
 
     [Flags]
@@ -70,7 +74,7 @@ namespace Android.App
             Flags = flags;
         }
 
-        public Intent Intent { get; }
+        public Intent Intent { get; internal set; }
         public PendingIntentFlags Flags { get; }
     }
 
@@ -88,7 +92,25 @@ namespace Android.App
             return this;
         }
 
-        public PendingIntent GetPendingIntent(int requestCode, PendingIntentFlags flags) => new PendingIntent(intents[intents.Count - 1], flags);
+        /// <summary>
+        /// The pending intents that are still live, by request code and activity. Nothing here sends
+        /// one, so a OneShot one stays live.
+        /// </summary>
+        static readonly Dictionary<(int, Type), PendingIntent> live = new Dictionary<(int, Type), PendingIntent>();
+
+        /// <summary>
+        /// As on Android, the same request code and activity give back the live pending intent with
+        /// its old extras, unless UpdateCurrent puts the new intent's extras in it.
+        /// </summary>
+        public PendingIntent GetPendingIntent(int requestCode, PendingIntentFlags flags)
+        {
+            var intent = intents[intents.Count - 1];
+            if (!live.TryGetValue((requestCode, intent.Component), out var pending))
+                live[(requestCode, intent.Component)] = pending = new PendingIntent(intent, flags);
+            else if (flags.HasFlag(PendingIntentFlags.UpdateCurrent))
+                pending.Intent = intent;
+            return pending;
+        }
     }
 
     public class Notification : Java.Lang.Object
