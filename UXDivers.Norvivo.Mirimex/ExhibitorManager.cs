@@ -75,11 +75,8 @@ namespace UXDivers.Norvivo.Mirimex
 				if (syncItems && await ConnectivityService.IsConnected())
 					await this.SyncAsync();
 
-				var item = System.Linq.Expressions.Expression.Parameter (typeof(Exhibitor), "item");
-
-				// Builds item => item.ExhibitorName by hand so the sync table sorts by name before
-				// the query runs.
-				var itemsQuery = exhibitorTable.OrderBy(System.Linq.Expressions.Expression.Lambda<Func<Exhibitor, string>> (System.Linq.Expressions.Expression.Property (item, typeof(Exhibitor).GetMethod ("get_ExhibitorName")), item));
+				// The sync table sorts by name before the query runs.
+				var itemsQuery = exhibitorTable.OrderBy(item => item.ExhibitorName);
 
 				var items = await itemsQuery.ToEnumerableAsync ();
 
