@@ -92,7 +92,7 @@ namespace UXDivers.Norvivo.Mirimex
 			LoadApplication (new App ());
 
             // Applies only from API 21 on; earlier versions keep the action bar icon.
-            if ((int)global::Android.OS.Build.VERSION.SdkInt >= 21) 
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 ActionBar.SetIcon (new ColorDrawable (Resources.GetColor (Android.Resource.Color.Transparent))); 
             } 

@@ -21,7 +21,7 @@ namespace UXDivers.Norvivo.Shared
 
             // API level 21 and above tint edit text from the theme, so the accent filter is only
             // set on older versions.
-            if ((int)Android.OS.Build.VERSION.SdkInt < 21)
+            if (Android.OS.Build.VERSION.SdkInt < Android.OS.BuildVersionCodes.Lollipop)
             {
                 Control.Background.SetColorFilter(ColorCache.AccentColor.ToAndroid(), PorterDuff.Mode.SrcAtop);
             }

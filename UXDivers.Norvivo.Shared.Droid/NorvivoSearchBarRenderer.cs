@@ -16,7 +16,7 @@ namespace UXDivers.Norvivo.Shared
 		{
 			base.OnElementChanged(e);
 
-            if ((int)Android.OS.Build.VERSION.SdkInt < 21)
+            if (Android.OS.Build.VERSION.SdkInt < Android.OS.BuildVersionCodes.Lollipop)
             {
                 // The search plate is a framework view found by resource name; an id of 0 means
                 // the platform has no such resource.
