@@ -123,8 +123,7 @@ namespace UXDivers.Norvivo.Mirimex
                 if (Delegate == null)
                     return false;
 
-                var test = Akavache.BlobCache.Secure.SaveLogin(account.Username, account.Password, "default", DateTimeOffset.Now.AddDays(30));
-                await test;
+                await Akavache.BlobCache.Secure.SaveLogin(account.Username, account.Password, "default", DateTimeOffset.Now.AddDays(30));
 
                 CrossSettings.Current.AddOrUpdateValue<string>("profileName", Delegate.FirstName + " " + Delegate.LastName);
                 CrossSettings.Current.AddOrUpdateValue<string>("DelegateID", Delegate.id);
@@ -132,8 +131,7 @@ namespace UXDivers.Norvivo.Mirimex
                 CrossSettings.Current.AddOrUpdateValue<string>("profileCompany", Delegate.Company);
                 CrossSettings.Current.AddOrUpdateValue<bool>("isDietary", Delegate.isDietary);
 
-                var test2 = Akavache.BlobCache.LocalMachine.InsertObject<string>("authenticationKey", Delegate.id, DateTimeOffset.Now.AddDays(30));
-                await test2;
+                await Akavache.BlobCache.LocalMachine.InsertObject<string>("authenticationKey", Delegate.id, DateTimeOffset.Now.AddDays(30));
 
                 CrossSettings.Current.AddOrUpdateValue<DateTime>("tokenExpiration", DateTime.Now.AddDays(30));
                 CrossSettings.Current.AddOrUpdateValue<string>("authenticationKey", Delegate.id);
@@ -189,11 +187,11 @@ namespace UXDivers.Norvivo.Mirimex
 
             else if (!string.IsNullOrEmpty(account.AttendeeLinkEm3))
             {
-                var test = await client.GetTable<Delegate>().Where(delegatePass => delegatePass.AttendeeLinkEm3 == account.AttendeeLinkEm3).ToListAsync();
+                var linked = await client.GetTable<Delegate>().Where(delegatePass => delegatePass.AttendeeLinkEm3 == account.AttendeeLinkEm3).ToListAsync();
                 
-                    if (test.Count > 0)
+                    if (linked.Count > 0)
                     {
-                        return test[0];
+                        return linked[0];
                     }
             }
 
