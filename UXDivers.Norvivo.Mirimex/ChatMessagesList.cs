@@ -22,7 +22,7 @@ namespace UXDivers.Norvivo.Mirimex
 				View ChatMessageView; 
 				// Reference comparison, not Equals: an equal but distinct From value still renders
 				// on the right.
-				if ((object)Messages[i].From != (object)ActiveUser) {
+				if (Messages[i].From != ActiveUser) {
 					ChatMessageView = new ChatRightMessageItemTemplate ();
 				} else {
 					ChatMessageView = new ChatLeftMessageItemTemplate ();

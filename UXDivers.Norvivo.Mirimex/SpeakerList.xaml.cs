@@ -92,7 +92,7 @@ namespace UXDivers.Norvivo.Mirimex
 
 		void animateItem(View uiElement, uint duration)
 		{
-			uiElement.RotateYTo(99 - 0, duration, Easing.SinInOut);
+			uiElement.RotateYTo(99, duration, Easing.SinInOut);
 		}
 	}
 }
